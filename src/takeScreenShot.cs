@@ -14,7 +14,7 @@ public class takeScreenShot : MonoBehaviour
 	{
 		//点按一下，就会按当前游戏窗口的分辨率截一次图，保存在Project文件夹下。产生的图片名称后面有截图时的分辨率。
 
-		if (Input.GetKeyDown(KeyCode.G))
+		if (Input.GetKeyDown(key))
 		{
 			resolution = Screen.width + "X" + Screen.height;
 			ScreenCapture.CaptureScreenshot(Application.productName + "_ScreenShot-" + resolution + "-" + PlayerPrefs.GetInt("number", 0) + ".png", 1);

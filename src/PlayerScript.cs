@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class PlayerScript : MonoBehaviour
+{
+    // Blocks picked up for the bridge.
+    public static int getBridgeCountPeriods;
+}
