@@ -29,6 +29,14 @@ public class Game
 
     static T Add<T>(string name) where T : Component, new() => new GameObject(name).AddComponent<T>();
 
+    // A collider on a new object with that tag, as one entering a trigger.
+    static Collider Tagged(string tag)
+    {
+        Collider collider = Add<Collider>(tag);
+        collider.gameObject.tag = tag;
+        return collider;
+    }
+
     void Build(string scene)
     {
         if (scene == "0")
@@ -45,8 +53,7 @@ public class Game
             spawner.transform.position = new Vector3 { z = 12 };
             spawner.transform.rotation = new Quaternion { y = 1 };
             blocks = Add<BlockPickupCountManager>("BlockPickup");
-            player = Add<Collider>("Player");
-            player.gameObject.tag = "Player";
+            player = Tagged("Player");
             player.gameObject.AddComponent<PlayerScript>();
             ai = Add<AINameManager>("AI");
             ai.aiUserName = ai.gameObject.AddComponent<TextMesh>();
@@ -71,7 +78,7 @@ public class Game
             case "disagree": loader.DisAgreed(); break;
             case "key": Engine.key = Enum.Parse<KeyCode>(w[1]); break;
             case "click": Engine.click = new[] { float.Parse(w[1]), float.Parse(w[2]) }; break;
-            case "enter": Engine.Send(blocks, "OnTriggerEnter", w.Length > 1 ? Add<Collider>(w[1]) : player); break;
+            case "enter": Engine.Send(blocks, "OnTriggerEnter", w.Length > 1 ? Tagged(w[1]) : player); break;
             case "respawn": spawner.RespawnMethod(); break;
             case "reward": AdManager.instance.ShowExpressRewardAd(verdict => Console.WriteLine("reward completed: " + verdict)); break;
             case "fullscreen": AdManager.instance.ShowExpressFullScreenVideoAd(() => Console.WriteLine("full-screen completed")); break;

@@ -102,7 +102,7 @@ public class GameTests
         Assert.Equal(count, PlayerScript.getBridgeCountPeriods);
         Assert.False(game.blocks.getBlockEnterState());
 
-        game.Do("enter");
+        game.Do("enter Player");
         game.Do("enter");
         Assert.Equal(count + 1, PlayerScript.getBridgeCountPeriods);
         Assert.True(game.blocks.getBlockEnterState());
