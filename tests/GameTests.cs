@@ -1,6 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
+using LitJson;
 using SkiaSharp;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -121,6 +124,39 @@ public class GameTests
         Assert.False(platform.activeSelf);
         game.Do("wait 0.6");
         Assert.True(platform.activeSelf);
+    }
+
+    [Fact]
+    public void RecommendedGameComesFromTheServersListButIsNeitherThisGameNorTheLastShown()
+    {
+        string list = Path.Combine(AppContext.BaseDirectory, "games.json");
+        JsonData games = JsonMapper.ToObject(File.ReadAllText(list))["data"];
+        using HttpListener server = RecommendServer.Serve(18090, list);
+        HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:18090");
+        PlayerPrefs.SetString("GameID", "1001");
+        Game game = Launch("agree", "wait 1", "open");
+        string id = PlayerPrefs.GetString("GameID");
+        Assert.DoesNotContain(id, new[] { "1001", "1003" });
+        JsonData picked = Enumerable.Range(0, games.Count).Select(i => games[i]).Single(g => g["id"].ToString() == id);
+        Assert.Equal(picked["name"].ToString(), game.video.GameText.text);
+        Assert.Equal(picked["videourl"].ToString(), game.video._myVideo.url);
+        string download = picked["androiddownloadurl"].ToString();
+        Assert.Equal(download != "", game.video._myVideoImage.activeSelf);
+        Assert.Contains("OpenURL " + download + "\n", Printed());
+
+        canvasManager.isAudit = true;
+        game = Launch("agree", "wait 1");
+        canvasManager.isAudit = false;
+        Assert.Null(game.video.GameText.text);
+        Assert.DoesNotContain("\"code\"", Printed());
+
+        File.WriteAllText("error.json", "{\"code\":500,\"data\":[]}");
+        using HttpListener failing = RecommendServer.Serve(18091, "error.json");
+        HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:18091");
+        game = Launch("agree", "wait 1");
+        Assert.Contains("\n500\n", Printed());
+        Assert.Null(game.video.GameText.text);
+        Assert.Equal(id, PlayerPrefs.GetString("GameID"));
     }
 
     [Fact]
