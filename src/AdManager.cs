@@ -136,12 +136,26 @@ public class AdManager : MonoBehaviour
 
     public void ShowExpressRewardAd(UnityAction<bool> completeMethod)
     {
+        if (rewardAd != null)
+        {
+            OnRewardClosed = completeMethod;
+            rewardAd.SetRewardAdInteractionListener(new RewardAdInteractionListener(this));
+            rewardAd.ShowRewardVideoAd();
+            return;
+        }
         completeMethod(true);
     }
 
 
     public void ShowExpressFullScreenVideoAd(UnityAction completeMethod)
     {
+        if (fullScreenVideoAd != null)
+        {
+            OnFullScreenClosed = completeMethod;
+            fullScreenVideoAd.SetFullScreenVideoAdInteractionListener(new FullScreenAdInteractionListener(this));
+            fullScreenVideoAd.ShowFullScreenVideoAd();
+            return;
+        }
         if(completeMethod != null)
         {
             completeMethod();

@@ -55,15 +55,37 @@ namespace ByteDance.Union
         }
     }
 
+    // A shown ad plays through at once.
     public class RewardVideoAd
     {
         internal AdSlot slot;
+        IRewardAdInteractionListener listener;
         public bool IsDownloaded;
+
+        public void SetRewardAdInteractionListener(IRewardAdInteractionListener listener) => this.listener = listener;
+
+        public void ShowRewardVideoAd()
+        {
+            listener.OnAdShow();
+            listener.OnVideoComplete();
+            listener.OnRewardVerify(true, slot.RewardAmount, slot.RewardName);
+            listener.OnAdClose();
+        }
     }
 
     public class FullScreenVideoAd
     {
+        IFullScreenVideoAdInteractionListener listener;
         public bool IsDownloaded;
+
+        public void SetFullScreenVideoAdInteractionListener(IFullScreenVideoAdInteractionListener listener) => this.listener = listener;
+
+        public void ShowFullScreenVideoAd()
+        {
+            listener.OnAdShow();
+            listener.OnVideoComplete();
+            listener.OnAdClose();
+        }
     }
 
     public class ExpressRewardVideoAd

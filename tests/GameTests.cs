@@ -89,6 +89,15 @@ public class GameTests
     }
 
     [Fact]
+    public void ShownVideosHandOnTheirCompletionAndLoadTheNextAd()
+    {
+        Launch("reward", "fullscreen");
+        string printed = Printed();
+        Assert.InRange(printed.IndexOf("reward completed: True"), 0, printed.IndexOf("激励视频广告idYOUR_REWARD_CODE_ID_2"));
+        Assert.InRange(printed.IndexOf("full-screen completed"), 0, printed.IndexOf("全屏视频广告idYOUR_FULLSCREEN_CODE_ID_2"));
+    }
+
+    [Fact]
     public void AIOpponentGetsANameAndFlagFromItsLists()
     {
         Game game = Launch("agree");
