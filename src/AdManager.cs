@@ -122,6 +122,7 @@ public class AdManager : MonoBehaviour
         Debug.LogError("Advertisements---全屏视频广告id" + adid);
         if (!isFullscreenAdLoading)
         {
+            isFullscreenAdLoading = true;
             PlayerPrefs.SetInt("fullscreen_show_count", count + 1);
             AdSlot slot = new AdSlot.Builder()
                 .SetCodeId(adid)

@@ -51,6 +51,7 @@ public class PlayVideo : MonoBehaviour
                 VideojsonList.Remove("1003"); //移除当前游戏
                 string Use_Video = PlayerPrefs.GetString("GameID");
                 VideojsonList.Remove(Use_Video);    //移除上一个游戏或宣传视频
+                if (VideojsonList.Count == 0) yield break;
 
                 string RandomGame = VideojsonList[UnityEngine.Random.Range(0, VideojsonList.Count)];
                 PlayerPrefs.SetString("GameID", RandomGame);

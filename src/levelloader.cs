@@ -20,11 +20,11 @@ public class levelloader : MonoBehaviour
         // Only the exact string "1" counts as accepted; with no stored value it reads "0", so the
         // agreement shows on first launch.
         isAgreed = PlayerPrefs.GetString("agreed", "0");
-        Umeng.Analytics.StartWithAppKeyAndChannelId("YOUR_UMENG_APP_KEY", "XIAOMI");
         // Used as a build index; defaults to 1 when no level was saved.
         levelno = PlayerPrefs.GetInt("level",1);
         if (isAgreed == "1")
         {
+            Umeng.Analytics.StartWithAppKeyAndChannelId("YOUR_UMENG_APP_KEY", "XIAOMI");
             PrivacyAgreementObj.SetActive(false);
             SceneManager.LoadScene(levelno);
         }
@@ -39,6 +39,7 @@ public class levelloader : MonoBehaviour
         isAgreed = "1";
         // Stored so later launches skip the agreement.
         PlayerPrefs.SetString("agreed", isAgreed);
+        Umeng.Analytics.StartWithAppKeyAndChannelId("YOUR_UMENG_APP_KEY", "XIAOMI");
         SceneManager.LoadScene(levelno);
     }
 

@@ -41,15 +41,15 @@ public class GameTests
     public void PrivacyPanelShowsUntilAgreedAndDisagreeingStoresNothing()
     {
         Launch("show", "disagree");
-        Assert.Contains("Analytics.StartWithAppKeyAndChannelId YOUR_UMENG_APP_KEY XIAOMI", Printed());
+        Assert.DoesNotContain("Analytics.Start", Printed());
         Assert.True(Engine.quit);
 
         Launch("show", "agree");
-        Assert.Contains("scene 0, privacy panel shown", Printed());
+        Assert.Contains("scene 0, privacy panel shown\nAnalytics.StartWithAppKeyAndChannelId YOUR_UMENG_APP_KEY XIAOMI", Printed());
         Assert.Equal("1", Engine.scene);
 
         Launch("show");
-        Assert.Contains("scene 1, AI", Printed());
+        Assert.Contains("Analytics.StartWithAppKeyAndChannelId YOUR_UMENG_APP_KEY XIAOMI\nLoadScene 1\nscene 1, AI", Printed());
     }
 
     [Fact]
