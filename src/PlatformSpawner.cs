@@ -9,9 +9,8 @@ public class PlatformSpawner : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-        GameObject temp = Instantiate(GameManager.Instance._PlatFormSpawn, transform.position, transform.rotation);
-        spawnObj = temp;
-        temp.transform.SetParent(transform);
+        spawnObj = Instantiate(GameManager.Instance._PlatFormSpawn, transform.position, transform.rotation);
+        spawnObj.transform.SetParent(transform);
 	}
 
     
