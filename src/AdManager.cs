@@ -167,16 +167,16 @@ public class AdManager : MonoBehaviour
 
     private class RewardVideoAdListener : IRewardVideoAdListener
     {
-        AdManager gameManager;
+        AdManager adManager;
 
-        public RewardVideoAdListener(AdManager gameManager)
+        public RewardVideoAdListener(AdManager adManager)
         {
-            this.gameManager = gameManager;
+            this.adManager = adManager;
         }
 
         public void OnError(int code, string message)
         {
-            gameManager.isRewardAdLoading = false;
+            adManager.isRewardAdLoading = false;
             Debug.LogError("OnRewardError: " + message);
         }
 
@@ -189,33 +189,33 @@ public class AdManager : MonoBehaviour
         {
             Debug.LogError("OnRewardVideoAdLoad");
 
-            gameManager.rewardAd = null;
-            gameManager.rewardAd = ad;
-            gameManager.isRewardAdLoading = false;
+            adManager.rewardAd = null;
+            adManager.rewardAd = ad;
+            adManager.isRewardAdLoading = false;
         }
 
         public void OnRewardVideoCached()
         {
             Debug.LogError("OnRewardVideoCached");
-            if (gameManager.rewardAd != null)
+            if (adManager.rewardAd != null)
             {
-                gameManager.rewardAd.IsDownloaded = true;
+                adManager.rewardAd.IsDownloaded = true;
             }
         }
     }
 
     private class ExpressRewardVideoAdListener : IRewardVideoAdListener
     {
-        AdManager gameManager;
+        AdManager adManager;
 
-        public ExpressRewardVideoAdListener(AdManager gameManager)
+        public ExpressRewardVideoAdListener(AdManager adManager)
         {
-            this.gameManager = gameManager;
+            this.adManager = adManager;
         }
 
         public void OnError(int code, string message)
         {
-            gameManager.isRewardAdLoading = false;
+            adManager.isRewardAdLoading = false;
         }
 
         public void OnExpressRewardVideoAdLoad(ExpressRewardVideoAd ad)
@@ -227,9 +227,9 @@ public class AdManager : MonoBehaviour
         {
             Debug.Log("OnRewardVideoAdLoad");
 
-            gameManager.rewardAd = null;
-            gameManager.rewardAd = ad;
-            gameManager.isRewardAdLoading = false;
+            adManager.rewardAd = null;
+            adManager.rewardAd = ad;
+            adManager.isRewardAdLoading = false;
         }
 
         public void OnRewardVideoCached()
@@ -292,16 +292,16 @@ public class AdManager : MonoBehaviour
 
     private class FullScreenVideoAdListener : IFullScreenVideoAdListener
     {
-        AdManager example;
+        AdManager adManager;
 
-        public FullScreenVideoAdListener(AdManager example)
+        public FullScreenVideoAdListener(AdManager adManager)
         {
-            this.example = example;
+            this.adManager = adManager;
         }
 
         public void OnError(int code, string message)
         {
-            example.isFullscreenAdLoading = false;
+            adManager.isFullscreenAdLoading = false;
             Debug.LogError("OnFullScreenError: " + message);
         }
 
@@ -313,16 +313,16 @@ public class AdManager : MonoBehaviour
         public void OnFullScreenVideoAdLoad(FullScreenVideoAd ad)
         {
             Debug.Log("OnFullScreenAdLoad");
-            example.fullScreenVideoAd = ad;
-            example.isFullscreenAdLoading = false;
+            adManager.fullScreenVideoAd = ad;
+            adManager.isFullscreenAdLoading = false;
         }
 
         public void OnFullScreenVideoCached()
         {
             Debug.Log("OnFullScreenVideoCached");
-            if (example.fullScreenVideoAd != null)
+            if (adManager.fullScreenVideoAd != null)
             {
-                example.fullScreenVideoAd.IsDownloaded = true;
+                adManager.fullScreenVideoAd.IsDownloaded = true;
             }
         }
     }
