@@ -37,38 +37,38 @@ public class PlayVideo : MonoBehaviour
         else
         {
             print(Request.downloadHandler.text);
-            JsonData _Get_httpInfo = JsonMapper.ToObject(Request.downloadHandler.text);
-            print(_Get_httpInfo["code"]);
-            if ("200".Equals(_Get_httpInfo["code"].ToString()))
+            JsonData response = JsonMapper.ToObject(Request.downloadHandler.text);
+            print(response["code"]);
+            if ("200".Equals(response["code"].ToString()))
             {
                 Debug.Log("发送成功");
-                List<string> VideojsonList = new List<string>();
-                for (int t = 0; t < _Get_httpInfo["data"].Count; t++)
+                List<string> gameIds = new List<string>();
+                for (int t = 0; t < response["data"].Count; t++)
                 {
-                    VideojsonList.Add(_Get_httpInfo["data"][t]["id"].ToString());
+                    gameIds.Add(response["data"][t]["id"].ToString());
                 }
 
-                VideojsonList.Remove("1003"); //移除当前游戏
-                string Use_Video = PlayerPrefs.GetString("GameID");
-                VideojsonList.Remove(Use_Video);    //移除上一个游戏或宣传视频
-                if (VideojsonList.Count == 0) yield break;
+                gameIds.Remove("1003"); //移除当前游戏
+                string lastGameId = PlayerPrefs.GetString("GameID");
+                gameIds.Remove(lastGameId);    //移除上一个游戏或宣传视频
+                if (gameIds.Count == 0) yield break;
 
-                string RandomGame = VideojsonList[UnityEngine.Random.Range(0, VideojsonList.Count)];
+                string RandomGame = gameIds[UnityEngine.Random.Range(0, gameIds.Count)];
                 PlayerPrefs.SetString("GameID", RandomGame);
 
-                for (int i = 0; i < _Get_httpInfo["data"].Count; i++)
+                for (int i = 0; i < response["data"].Count; i++)
                 {
-                    if (RandomGame == _Get_httpInfo["data"][i]["id"].ToString())
+                    if (RandomGame == response["data"][i]["id"].ToString())
                     {
-                        VideoUrl = _Get_httpInfo["data"][i]["videourl"].ToString();
-                        GameText.text = _Get_httpInfo["data"][i]["name"].ToString();
-                        if ((_Get_httpInfo["data"][i]["androiddownloadurl"].ToString() == null) || (_Get_httpInfo["data"][i]["androiddownloadurl"].ToString() == ""))
+                        VideoUrl = response["data"][i]["videourl"].ToString();
+                        GameText.text = response["data"][i]["name"].ToString();
+                        if ((response["data"][i]["androiddownloadurl"].ToString() == null) || (response["data"][i]["androiddownloadurl"].ToString() == ""))
                         {
                             _myVideoImage.SetActive(false);
                         }
                         else
                         {
-                            OpenAppDownloadUrl = _Get_httpInfo["data"][i]["androiddownloadurl"].ToString();
+                            OpenAppDownloadUrl = response["data"][i]["androiddownloadurl"].ToString();
                         }
                     }
                 }
@@ -78,7 +78,7 @@ public class PlayVideo : MonoBehaviour
             }
             else
             {
-                Debug.Log(_Get_httpInfo["code"].ToString());
+                Debug.Log(response["code"].ToString());
             }
         }
 
