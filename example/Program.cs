@@ -112,7 +112,7 @@ public class Game
         GameObject platform = Engine.objects.Find(o => o.transform.parent == spawner.transform);
         Console.WriteLine("scene " + Engine.scene + ", AI " + ai.aiUserName.text + " flag " + ai.countryImg.sprite.name
             + ", game " + video.GameText.text + " video " + video._myVideo.url + " download image " + Shown(video._myVideoImage)
-            + ", platform " + Shown(platform) + ", bridge count " + PlayerScript.getBridgeCountPeriods);
+            + ", platform " + Shown(platform) + ", bridge count " + PlayerScript.bridgeBlockCount);
     }
 
     static string Shown(GameObject o) => o.activeSelf ? "shown" : "hidden";

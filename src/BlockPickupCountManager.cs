@@ -24,7 +24,7 @@ public class BlockPickupCountManager : MonoBehaviour {
     {
         if(!isEnter&&other.gameObject.tag == "Player")
         {
-            PlayerScript.getBridgeCountPeriods = PlayerScript.getBridgeCountPeriods + 1;
+            PlayerScript.bridgeBlockCount = PlayerScript.bridgeBlockCount + 1;
             isEnter = true;
 
         }

@@ -3,5 +3,5 @@ using UnityEngine;
 public class PlayerScript : MonoBehaviour
 {
     // Blocks picked up for the bridge.
-    public static int getBridgeCountPeriods;
+    public static int bridgeBlockCount;
 }

@@ -109,14 +109,14 @@ public class GameTests
     public void OnlyThePlayersFirstEntryCountsABridgeBlock()
     {
         Game game = Launch("agree");
-        int count = PlayerScript.getBridgeCountPeriods;
+        int count = PlayerScript.bridgeBlockCount;
         game.Do("enter Enemy");
-        Assert.Equal(count, PlayerScript.getBridgeCountPeriods);
+        Assert.Equal(count, PlayerScript.bridgeBlockCount);
         Assert.False(game.blocks.getBlockEnterState());
 
         game.Do("enter Player");
         game.Do("enter");
-        Assert.Equal(count + 1, PlayerScript.getBridgeCountPeriods);
+        Assert.Equal(count + 1, PlayerScript.bridgeBlockCount);
         Assert.True(game.blocks.getBlockEnterState());
     }
 
